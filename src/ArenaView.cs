@@ -15,7 +15,7 @@ namespace ArenaCamera_Mod
         {
             GameObject gameObject = GameObject.Find("CustomArenaCamera");
 
-            if(gameObject != null)
+            if(gameObject != null && gameObject.GetComponent<Camera>() != null)
             {
                 ArenaView.ArenaCamera = GameObject.Find("CustomArenaCamera").GetComponent<Camera>();
             }

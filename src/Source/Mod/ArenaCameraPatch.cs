@@ -14,7 +14,7 @@ namespace ArenaCamera_Mod
         {
             // Find custom arena camera
             GameObject customArenaCamera = GameObject.Find("CustomArenaCamera");
-            if (customArenaCamera != null)
+            if (customArenaCamera != null && customArenaCamera.GetComponent<Camera>() != null)
             {
                 // Use custom arena camera as the arena host camera
                 ArenaHost.BOBMFGJLKLH = GameObject.Find("CustomArenaCamera").GetComponent<Camera>();
