@@ -6,29 +6,24 @@ namespace ArenaCamera_Mod
     [HarmonyPatch(typeof(AimState), "LCPJNDDEDOP")]
     public static class AimStatePatch
     {
-        private static bool result;
-
         [HarmonyPrefix]
         public static bool Prefix(AimState __instance, ref float __result)
         {
             GameObject camObject = GameObject.Find("CustomArenaCamera");
             if(camObject == null)
             {
-                result = true;
-                return result;
+                return true;
             }
 
             Camera cam = camObject.GetComponent<Camera>();
 
             if (cam == null)
             {
-                result = true;
-                return result;
+                return true;
             }
 
             __result = cam.transform.eulerAngles.y + Mathf.Atan2(__instance.Horizontal, __instance.Vertical) * 57.29578f;
-            result = false;
-            return result;
+            return false;
         }
     }
 }

@@ -6,8 +6,6 @@ namespace ArenaCamera_Mod
     [HarmonyPatch(typeof(RotationSource), "CLPAMGDJAKN")]
     public static class RotationSourcePatch
     {
-        private static bool result;
-
         [HarmonyPrefix]
         public static bool Prefix(RotationSource __instance, ref float __result)
         {
@@ -16,8 +14,7 @@ namespace ArenaCamera_Mod
             if (customArenaCamera == null)
             {
                 // If custom arena camera doesn't exist - run original method for default arena camera
-                result = true;
-                return result;
+                return true;
             }
 
             // Get custom arena camera component
@@ -25,15 +22,13 @@ namespace ArenaCamera_Mod
             if (camera == null)
             {
                 // If custom arena camera component doesn't exist - run original method for default arena camera
-                result = true;
-                return result;
+                return true;
             }
 
             // Calculate rotation relative to custom arena camera
             __result = camera.transform.eulerAngles.y + Mathf.Atan2(__instance.IKGCLCIAOOL, __instance.ONCJKLOEGEF) * Mathf.Rad2Deg;
             // Don't run original method for default arena camera
-            result = false;
-            return result;
+            return false;
         }
     }
 }
