@@ -22,7 +22,7 @@ namespace ArenaCamera_Mod
                 return true;
             }
 
-            __result = cam.transform.eulerAngles.y + Mathf.Atan2(__instance.Horizontal, __instance.Vertical) * 57.29578f;
+            __result = cam.transform.eulerAngles.y + Mathf.Atan2(__instance.Horizontal, __instance.Vertical) * Mathf.Rad2Deg;
             return false;
         }
     }
