@@ -26,8 +26,7 @@ namespace ArenaCamera_Mod
             }
 
             __result = 0f;
-            bool flag = __instance.Players[DLMFHPGACEP] != null;
-            if (flag)
+            if (__instance.Players[DLMFHPGACEP] != null)
             {
                 __result = camera.WorldToScreenPoint(__instance.Players[DLMFHPGACEP].transform.position).x;
             }
@@ -50,8 +49,7 @@ namespace ArenaCamera_Mod
             }
 
             __result = 0f;
-            bool flag = __instance.Players[DLMFHPGACEP] != null;
-            if (flag)
+            if (__instance.Players[DLMFHPGACEP] != null)
             {
                 __result = camera.WorldToScreenPoint(__instance.Players[DLMFHPGACEP].transform.position).y;
             }
@@ -74,8 +72,7 @@ namespace ArenaCamera_Mod
             }
 
             __result = 0f;
-            bool flag = __instance.Players[DLMFHPGACEP] != null;
-            if (flag)
+            if (__instance.Players[DLMFHPGACEP] != null)
             {
                 __result = camera.WorldToScreenPoint(__instance.Players[DLMFHPGACEP].transform.position).z;
             }
