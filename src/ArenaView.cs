@@ -33,10 +33,10 @@ namespace ArenaCamera_Mod
             {
                 return true;
             }
-            Camera mainCamera = camObject.GetComponent<Camera>();
-            if (mainCamera != null)
+            Camera camera = camObject.GetComponent<Camera>();
+            if (camera != null)
             {
-                Quaternion cameraRotation = mainCamera.transform.rotation;
+                Quaternion cameraRotation = camera.transform.rotation;
                 HJGHHNAKAPD.transform.LookAt(HJGHHNAKAPD.transform.position + cameraRotation * Vector3.forward, cameraRotation * Vector3.up);
                 
                 return false;
