@@ -1,8 +1,5 @@
 using HarmonyLib;
-using BepInEx;
 using UnityEngine;
-using BepInEx.Configuration;
-using UnityEngine.SceneManagement;
 
 namespace ArenaCamera_Mod
 {

@@ -202,9 +202,3 @@ namespace UnityEngine
         public static LightmapsMode lightmapsMode;
     }
 }
-
-namespace UnityEngine.SceneManagement
-{
-    // The mod only names this namespace in a using; nothing of it is called
-    public static class SceneManager { }
-}
